@@ -1,0 +1,4 @@
+// keypromt imports this namespace but calls nothing of it.
+namespace MyCustomNameSpace
+{
+}
