@@ -371,8 +371,8 @@ public class sites3_std_dotest1_aspx : System.Web.UI.Page
 						writer.Write(" style=\"position:fixed;width:440px;\" ");
 					}
 					writer.Write(">\r\n\t\t\t\t\t\t\t<i><br/>Câu ");
-					writer.Write(questionNo + 1);
-					writer.Write(groupSize <= 1 ? "" : " - " + (questionNo + groupSize).ToString());
+					writer.Write(questionNo + 1 <= 140 ? questionNo + 1 : questionNo + 1 - 40);
+					writer.Write(groupSize <= 1 ? "" : " - " + (questionNo + groupSize <= 140 ? questionNo + groupSize : questionNo + groupSize - 40).ToString());
 					writer.Write(":</i>\r\n\t\t\t\t\t\t\t");
 					writer.Write(group["qgroup_text"]);
 					writer.Write(" \r\n\t\t\t\t        ");
@@ -579,7 +579,7 @@ public class sites3_std_dotest1_aspx : System.Web.UI.Page
 						writer.Write("\r\n\t\t\t\t\t\t\t\t<tr> \r\n\t\t\t\t\t\t\t\t\t<td valign=\"top\" width=\"65\"><span id=\"qlink");
 						writer.Write(questionNo);
 						writer.Write("\"><b>Câu ");
-						writer.Write(questionNo);
+						writer.Write(displayNo);
 						writer.Write(".</b></span><input type=\"hidden\" name=\"question_group\" value=\"rf_");
 						writer.Write(partId);
 						writer.Write("\"/></td>\r\n\t\t\t\t\t\t\t\t\t<td  valign=\"top\"> ");
