@@ -111,8 +111,8 @@ public class sites3_std_dotest1_aspx : System.Web.UI.Page
 		}
 
 		// A tester row matches only while time remains, the student is not forbidden and
-		// entrance_locked is 0. Line 110 sets entrance_locked to 1, so any later load of this page
-		// finds no row and is refused. This is what admits the student only once.
+		// entrance_locked is 0. The update below sets entrance_locked to 1, so any later load of this
+		// page finds no row and is refused. This is what admits the student only once.
 		table = db.OpenRS("select * from PBT_Tester where pbt_id = '" + pbtIdText + "' and std_id = '" + stdId + "' and time_left > 0 and (forbidden is null or forbidden = 0) and entrance_locked=0;");
 		if (table.Rows.Count > 0)
 		{
@@ -128,7 +128,7 @@ public class sites3_std_dotest1_aspx : System.Web.UI.Page
 			table.Clear();
 			table.Dispose();
 			// test_time is stamped only while n_login is still 0 or null. This must run before the
-			// update on line 110, which raises n_login; run after it, the condition would never
+			// next update, which raises n_login; run after it, the condition would never
 			// match and the first login time would never be recorded.
 			db.DoSQL("update PBT_Tester set test_time='" + DateTime.Now + "' where pbt_id = " + pbtIdText + " and std_id = " + stdId + " and (n_login = 0 or n_login is null);");
 			db.DoSQL("update PBT_Tester set  client_ip = '" + Request.ServerVariables["REMOTE_ADDR"] + "', n_login=" + loginCount.ToString() + ", entrance_locked=1 where pbt_id = " + pbtIdText + " and std_id = " + stdId);
@@ -344,9 +344,9 @@ public class sites3_std_dotest1_aspx : System.Web.UI.Page
 			writer.Write(partId);
 			writer.Write("\" style=\"display:none; width:100%; height:100%; padding-left:10px; padding-right:10px; position:absolute; top:0px; left:0px; background-color:#ffffff;\">\r\n\t\t\t");
 
-			// Index -1 renders the ungrouped questions already loaded into table on line 174. Each
-			// later index first replaces table with the questions of one group. The question loop
-			// below always reads whatever table currently holds.
+			// Index -1 renders the ungrouped questions already loaded into table at the top of this
+			// part. Each later index first replaces table with the questions of one group. The
+			// question loop below always reads whatever table currently holds.
 			for (int groupIndex = -1; groupIndex < groups.Rows.Count; groupIndex++)
 			{
 				if (groupIndex == -1)
@@ -395,7 +395,7 @@ public class sites3_std_dotest1_aspx : System.Web.UI.Page
 					DataRow question = table.Rows[questionIndex];
 					questionNo++;
 					// From question 141 on, the displayed number is 40 less than the running
-					// count, so question 141 is shown as 101. The answer sheet on line 637 applies
+					// count, so question 141 is shown as 101. The answer sheet below applies
 					// the same rule so both numberings match. questionNo itself stays sequential
 					// and is used for every element id.
 					int displayNo = questionNo <= 140 ? questionNo : questionNo - 40;
