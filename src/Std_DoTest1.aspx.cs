@@ -411,7 +411,7 @@ public class sites3_std_dotest1_aspx : System.Web.UI.Page
 						// The untouched value is kept here because permutation is reduced in place
 						// while the slots are written, and replaceWildCard always receives the
 						// full original value.
-						int permutationSeed = permutation;
+						int originalPermutation = permutation;
 						// When all three distractors are blank once &nbsp; is removed, the
 						// solution is also replaced by the placeholder. Otherwise it would be the
 						// only filled option among the four.
@@ -445,7 +445,7 @@ public class sites3_std_dotest1_aspx : System.Web.UI.Page
 						// indexes choices[1..4]. For 3142, A shows choices[3], B shows choices[1],
 						// C shows choices[4] and D shows choices[2]. The /1000, %1000 /100, %100
 						// /10 and %10 steps peel off those digits in turn.
-						writer.Write(JaldeloriTest.replaceWildCard(choices[permutation / 1000], permutationSeed));
+						writer.Write(JaldeloriTest.replaceWildCard(choices[permutation / 1000], originalPermutation));
 						writer.Write("</span>\r\n\t\t\t\t\t\t\t\t\t\t\t </td>\r\n\t\t\t\t\t\t\t\t\t\t  </tr>\r\n\t\t\t\t\t\t\t\t\t\t  <tr onclick=\"javascript:SelectAnswer(");
 						writer.Write(questionNo);
 						writer.Write(", 'B');\"> \r\n\t\t\t\t\t\t\t\t\t\t\t<td valign=\"top\" align=\"center\">\r\n\t\t\t\t\t\t\t\t\t\t\t<label id=\"label");
@@ -456,7 +456,7 @@ public class sites3_std_dotest1_aspx : System.Web.UI.Page
 						writer.Write(questionNo);
 						writer.Write("b\" style=\"background-color:#FFFFFF; cursor:pointer;\">\r\n\t\t\t\t\t\t\t\t\t\t\t\t");
 						permutation %= 1000;
-						writer.Write(JaldeloriTest.replaceWildCard(choices[permutation / 100], permutationSeed));
+						writer.Write(JaldeloriTest.replaceWildCard(choices[permutation / 100], originalPermutation));
 						writer.Write("</span>\r\n\t\t\t\t\t\t\t\t\t\t\t</td>\r\n\t\t\t\t\t\t\t\t\t\t  </tr>\r\n\t\t\t\t\t\t\t\t\t\t  ");
 						permutation %= 100;
 						writer.Write("\r\n\t\t\t\t\t\t\t\t\t\t  <tr onclick=\"javascript:SelectAnswer(");
@@ -470,7 +470,7 @@ public class sites3_std_dotest1_aspx : System.Web.UI.Page
 						writer.Write("\" />\r\n\t\t\t\t\t\t\t\t\t\t\t</td>\r\n\t\t\t\t\t\t\t\t\t\t\t<td valign=\"top\"><span id=\"span");
 						writer.Write(questionNo);
 						writer.Write("c\" style=\"background-color:#FFFFFF; cursor:pointer;\">\r\n\t\t\t\t\t\t\t\t\t\t\t\t");
-						writer.Write(JaldeloriTest.replaceWildCard(choices[permutation / 10], permutationSeed));
+						writer.Write(JaldeloriTest.replaceWildCard(choices[permutation / 10], originalPermutation));
 						writer.Write("</span>\r\n\t\t\t\t\t\t\t\t\t\t\t</td>\r\n\t\t\t\t\t\t\t\t\t\t  </tr>\r\n\t\t\t\t\t\t\t\t\t\t  ");
 						permutation %= 10;
 						writer.Write("\r\n\t\t\t\t\t\t\t\t\t\t  <tr onclick=\"javascript:SelectAnswer(");
@@ -484,7 +484,7 @@ public class sites3_std_dotest1_aspx : System.Web.UI.Page
 						writer.Write("\" />\r\n\t\t\t\t\t\t\t\t\t\t\t</td>\r\n\t\t\t\t\t\t\t\t\t\t\t<td valign=\"top\"><span id=\"span");
 						writer.Write(questionNo);
 						writer.Write("d\" style=\"background-color:#FFFFFF; cursor:pointer;\">\r\n\t\t\t\t\t\t\t\t\t\t\t\t");
-						writer.Write(JaldeloriTest.replaceWildCard(choices[permutation], permutationSeed));
+						writer.Write(JaldeloriTest.replaceWildCard(choices[permutation], originalPermutation));
 						writer.Write("</span>\r\n\t\t\t\t\t\t\t\t\t\t\t</td>\r\n\t\t\t\t\t\t\t\t\t\t  </tr>\r\n\t");
 					}
 					else if (questionType.CompareTo("QT_THESIS") == 0)
